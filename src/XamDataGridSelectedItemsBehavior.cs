@@ -54,6 +54,10 @@ namespace WpfApplication1
                 var behavior = obj as XamDataGridSelectedItemsBehavior;
                 // unsubscribe from events while transferring
                 behavior.UnsubscribeFromEvents();
+                // SelectedItems already holds the new collection, so the old one is unhooked here
+                var oldItems = e.OldValue as INotifyCollectionChanged;
+                if (null != oldItems)
+                    oldItems.CollectionChanged -= behavior.SelectedItems_CollectionChanged;
                 // The grid is made to match the collection, so the view model's initial selection
                 // replaces whatever the grid had selected.
                 TransferTargetToSource(selectedItems as IList, behavior.Grid);
@@ -157,13 +161,11 @@ namespace WpfApplication1
             source.SelectedItems.Records.Clear();
             foreach (var item in target)
             {
-                foreach (Record record in source.Records)
-                {
-                    // Matching uses reference equality on object, so only the very same instance
-                    // selects a row; items not found among the records are ignored.
-                    if ((record as DataRecord).DataItem == item)
-                        source.SelectedItems.Records.Add(record);
-                }
+                // The record is looked up among all records, those nested or under group rows
+                // included; items with no record are ignored.
+                var record = source.GetRecordFromDataItem(item, true);
+                if (null != record)
+                    source.SelectedItems.Records.Add(record);
             }
             // Clears the active row when nothing ended up selected.
             if ( source.SelectedItems.Records.Count == 0 )

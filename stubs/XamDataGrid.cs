@@ -104,9 +104,11 @@ namespace Infragistics.Windows.DataPresenter
     {
         private Record activeRecord;
 
+        private List<DataRecord> records;
+
         public XamDataGrid()
         {
-            Records = new List<Record>();
+            records = new List<DataRecord>();
             SelectedItems = new GridSelection(this);
         }
 
@@ -130,8 +132,6 @@ namespace Infragistics.Windows.DataPresenter
             set { SetValue(ActiveDataItemProperty, value); }
         }
 
-        public IEnumerable<Record> Records { get; private set; }
-
         public GridSelection SelectedItems { get; private set; }
 
         /// <summary>
@@ -148,6 +148,15 @@ namespace Infragistics.Windows.DataPresenter
             }
         }
 
+        /// <summary>
+        /// The record of dataItem, matched by reference, null for none. This grid neither groups
+        /// nor nests, so recursive changes nothing.
+        /// </summary>
+        public DataRecord GetRecordFromDataItem(object dataItem, bool recursive)
+        {
+            return records.FirstOrDefault(record => record.DataItem == dataItem);
+        }
+
         public event System.EventHandler<SelectedItemsChangedEventArgs> SelectedItemsChanged;
 
         internal void RaiseSelectedItemsChanged()
@@ -162,13 +171,13 @@ namespace Infragistics.Windows.DataPresenter
         private static void OnDataSourceChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var items = e.NewValue as IEnumerable ?? new object[0];
-            ((XamDataGrid)obj).Records = items.Cast<object>().Select(item => (Record)new DataRecord(item)).ToList();
+            ((XamDataGrid)obj).records = items.Cast<object>().Select(item => new DataRecord(item)).ToList();
         }
 
         private static void OnActiveDataItemChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var grid = (XamDataGrid)obj;
-            grid.activeRecord = grid.Records.OfType<DataRecord>().FirstOrDefault(record => record.DataItem == e.NewValue);
+            grid.activeRecord = grid.GetRecordFromDataItem(e.NewValue, true);
         }
     }
 }
