@@ -67,7 +67,7 @@ namespace WpfApplication1
         }
 
         /// <summary>
-        /// Called when the target behavior behavior is attached to an object.
+        /// Called when the behavior is attached to an object.
         /// </summary>
         protected override void OnAttached()
         {
